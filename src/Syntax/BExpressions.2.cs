@@ -1,0 +1,26 @@
+namespace BCore.Syntax;
+
+/// <summary>
+/// Numeric literal.
+/// </summary>
+public sealed record NumberExpression(long Value, int Line, int Column) : BExpression(Line, Column);
+
+/// <summary>
+/// Variable reference.
+/// </summary>
+public sealed record NameExpression(string Name, int Line, int Column) : BExpression(Line, Column);
+
+/// <summary>
+/// Function call expression with no arguments.
+/// </summary>
+public sealed record CallExpression(string Name, int Line, int Column) : BExpression(Line, Column);
+
+/// <summary>
+/// Prefix numeric operation.
+/// </summary>
+public sealed record UnaryExpression(string Op, BExpression Operand, int Line, int Column) : BExpression(Line, Column);
+
+/// <summary>
+/// Binary numeric or boolean operation.
+/// </summary>
+public sealed record BinaryExpression(string Op, BExpression Left, BExpression Right, int Line, int Column) : BExpression(Line, Column);

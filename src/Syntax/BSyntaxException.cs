@@ -1,0 +1,13 @@
+namespace BCore.Syntax;
+
+/// <summary>
+/// Syntax error raised while parsing BCore.
+/// </summary>
+public sealed class BSyntaxException : Exception
+{
+    /// <summary>
+    /// Line and Column are 1-based, taken from the token where parsing failed.
+    /// </summary>
+    public int Line { get; }
+    public int Column { get; }
+}
