@@ -1,24 +1,6 @@
 namespace BCore.Lexing;
 
 /// <summary>
-/// Token kind for BCore.
-/// </summary>
-public enum BTokenKind
-{
-    /// <summary>
-    /// Keyword covers every identifier, because the lexer does not separate reserved words from
-    /// names.
-    /// </summary>
-    Number, Keyword, Plus, Minus, Star, Slash, Percent, Equal, EqualEqual, BangEqual,
-    AndAnd, OrOr, Less, Greater, LessEqual, GreaterEqual, Bang,
-    /// <summary>
-    /// Comma is produced by the lexer, but no grammar rule consumes it. End marks the end of input
-    /// and always comes last.
-    /// </summary>
-    LeftParen, RightParen, LeftBrace, RightBrace, Semicolon, Comma, End
-}
-
-/// <summary>
 /// One lexical token.
 /// </summary>
 public readonly record struct BToken(BTokenKind Kind, string Text, int Line, int Column);
@@ -28,6 +10,12 @@ public readonly record struct BToken(BTokenKind Kind, string Text, int Line, int
 /// </summary>
 public sealed class BLexException : Exception
 {
+    public BLexException(string message, int line, int column) : base(message)
+    {
+        Line = line;
+        Column = column;
+    }
+
     /// <summary>
     /// Line and Column give the 1-based position of the offending character.
     /// </summary>
