@@ -77,6 +77,7 @@ public static class Lexer
 
             // p and col move past the first character before two-character operators are checked,
             // so those checks test s[p], which is the next character.
+            var operatorStart = p;
             p++;
             col++;
             var kind = c switch
@@ -138,9 +139,8 @@ public static class Lexer
             {
                 throw new BLexException($"Unexpected character '{c}'", startLine, startCol);
             }
-            // Two-character operators also store only the first character as text. For example
-            // "<=" gives Text "<", while EqualEqual gives "=".
-            list.Add(new BToken(kind, c.ToString(), startLine, startCol));
+            // The text is the whole operator, so "<=" gives Text "<=" and EqualEqual gives "==".
+            list.Add(new BToken(kind, s[operatorStart..p], startLine, startCol));
         }
         // The End token gets the position just after the last character.
         list.Add(new BToken(BTokenKind.End, string.Empty, line, col));

@@ -112,19 +112,8 @@ public sealed class Parser
         if (k.Kind == BTokenKind.Keyword && k.Text == "PRINT")
         {
             Take();
-            BExpression value;
-            // A leading ( is consumed here, so "PRINT (a) + 1;" fails at the + instead of printing
-            // a + 1.
-            if (Peek().Kind == BTokenKind.LeftParen)
-            {
-                Take();
-                value = ParseExpression();
-                Expect(BTokenKind.RightParen);
-            }
-            else
-            {
-                value = ParseExpression();
-            }
+            // A leading ( belongs to the expression, so "PRINT (a) + 1;" prints a + 1.
+            var value = ParseExpression();
             Expect(BTokenKind.Semicolon);
             return new PrintStatement(value, k.Line, k.Column);
         }
@@ -290,9 +279,12 @@ public sealed class Parser
         var k = Take();
         if (k.Kind == BTokenKind.Number)
         {
-            // Digit runs too large for long make long.Parse throw OverflowException rather than
-            // BSyntaxException.
-            return new NumberExpression(long.Parse(k.Text, CultureInfo.InvariantCulture), k.Line, k.Column);
+            // A digit run too large for long is reported as a BSyntaxException at the literal.
+            if (!long.TryParse(k.Text, NumberStyles.None, CultureInfo.InvariantCulture, out var value))
+            {
+                throw new BSyntaxException($"Number '{k.Text}' is not a whole 64-bit number", k.Line, k.Column);
+            }
+            return new NumberExpression(value, k.Line, k.Column);
         }
         if (k.Kind == BTokenKind.Keyword)
         {

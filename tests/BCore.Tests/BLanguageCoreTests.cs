@@ -23,8 +23,10 @@ public class BLanguageCoreTests
             print fact();
             if (n < 2) print 7 - 10 % 4 * 3;
             { print -(20 / 3); }
+            print (n) + 1;
+            print (n == 2) + (n != 1) * 10 + (n <= 1) * 100 + (n >= 1) * 1000 + (n > 0 && 0 || 1) * 10000;
             """;
-        Assert.Equal((0, "120\n1\n-6\n", ""), CompileAndRun(core.GenerateC(program)));
+        Assert.Equal((0, "120\n1\n-6\n2\n11100\n", ""), CompileAndRun(core.GenerateC(program)));
 
         var (exitCode, output, error) = CompileAndRun(core.GenerateC("auto z; print 1; print 5 / z;"));
         Assert.NotEqual(0, exitCode);
@@ -35,6 +37,7 @@ public class BLanguageCoreTests
     [InlineData("auto a;\na = 1 # 2;", 2, 7)]
     [InlineData("auto a;\r\na = 1\r\nprint a;", 3, 1)]
     [InlineData("auto a;\nprint a + b;", 2, 11)]
+    [InlineData("print 1 + 99999999999999999999;", 1, 11)]
     public void MistakesBecomeErrorDiagnosticsAtTheirPosition(string source, int line, int column)
     {
         var e = Assert.Throws<LanguageSyntaxException>(() => core.GenerateC(source));
