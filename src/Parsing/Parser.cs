@@ -10,7 +10,8 @@ namespace BCore.Parsing;
 public sealed class Parser
 {
     /// <summary>
-    /// Token list from the lexer; it always ends with an End token, so Peek never runs past it.
+    /// Token list from the lexer; it always ends with an End token, which Take does not move past,
+    /// so Peek never runs past it.
     /// </summary>
     private IReadOnlyList<BToken> t = Array.Empty<BToken>();
     private int i;
@@ -43,7 +44,7 @@ public sealed class Parser
     }
 
     private BToken Peek() => t[i];
-    private BToken Take() => t[i++];
+    private BToken Take() => t[i].Kind == BTokenKind.End ? t[i] : t[i++];
 
     /// <summary>
     /// Looks ahead at Keyword ( ) { without moving the cursor. For example "foo() {" starts a

@@ -38,6 +38,7 @@ public class BLanguageCoreTests
     [InlineData("auto a;\r\na = 1\r\nprint a;", 3, 1)]
     [InlineData("auto a;\nprint a + b;", 2, 11)]
     [InlineData("print 1 + 99999999999999999999;", 1, 11)]
+    [InlineData("auto", 1, 5)]
     public void MistakesBecomeErrorDiagnosticsAtTheirPosition(string source, int line, int column)
     {
         var e = Assert.Throws<LanguageSyntaxException>(() => core.GenerateC(source));
