@@ -13,8 +13,8 @@ public sealed class Parser
     /// Token list from the lexer; it always ends with an End token, which Take does not move past,
     /// so Peek never runs past it.
     /// </summary>
-    private IReadOnlyList<BToken> t = Array.Empty<BToken>();
-    private int i;
+    private IReadOnlyList<BToken> tokens = Array.Empty<BToken>();
+    private int position;
 
     /// <summary>
     /// Parses BCore source into an AST.
@@ -23,8 +23,8 @@ public sealed class Parser
     {
         // Each call replaces the token list and cursor, so one instance must not parse two sources
         // at once.
-        t = Lexer.Tokenize(source);
-        i = 0;
+        tokens = Lexer.Tokenize(source);
+        position = 0;
         var functions = new List<FunctionDecl>();
         var body = new List<BStatement>();
         while (Peek().Kind != BTokenKind.End)
@@ -43,8 +43,8 @@ public sealed class Parser
         return new BProgram(functions, body);
     }
 
-    private BToken Peek() => t[i];
-    private BToken Take() => t[i].Kind == BTokenKind.End ? t[i] : t[i++];
+    private BToken Peek() => tokens[position];
+    private BToken Take() => tokens[position].Kind == BTokenKind.End ? tokens[position] : tokens[position++];
 
     /// <summary>
     /// Looks ahead at Keyword ( ) { without moving the cursor. For example "foo() {" starts a
@@ -52,14 +52,14 @@ public sealed class Parser
     /// </summary>
     private bool IsFunctionStart()
     {
-        var saved = i;
+        var ahead = position;
         // The cursor is never on the final End token here, because Parse stops at End first.
-        if (t[saved].Kind != BTokenKind.Keyword) return false;
-        saved++;
-        if (saved < t.Count && t[saved].Kind == BTokenKind.LeftParen)
+        if (tokens[ahead].Kind != BTokenKind.Keyword) return false;
+        ahead++;
+        if (ahead < tokens.Count && tokens[ahead].Kind == BTokenKind.LeftParen)
         {
-            saved++;
-            if (saved < t.Count && t[saved].Kind == BTokenKind.RightParen && saved + 1 < t.Count && t[saved + 1].Kind == BTokenKind.LeftBrace)
+            ahead++;
+            if (ahead < tokens.Count && tokens[ahead].Kind == BTokenKind.RightParen && ahead + 1 < tokens.Count && tokens[ahead + 1].Kind == BTokenKind.LeftBrace)
             {
                 return true;
             }
@@ -125,8 +125,8 @@ public sealed class Parser
             Expect(BTokenKind.LeftParen);
             var condition = ParseExpression();
             Expect(BTokenKind.RightParen);
-            var th = ParseStatementBody();
-            return new IfStatement(condition, th, k.Line, k.Column);
+            var body = ParseStatementBody();
+            return new IfStatement(condition, body, k.Line, k.Column);
         }
 
         if (k.Kind == BTokenKind.Keyword && k.Text == "WHILE")
