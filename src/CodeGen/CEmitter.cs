@@ -1,6 +1,3 @@
-using System;
-using System.Collections.Generic;
-using System.Linq;
 using System.Text;
 using BCore.Syntax;
 namespace BCore.CodeGen;
@@ -25,7 +22,7 @@ void Collect(IReadOnlyList<BStatement> ss,HashSet<string> names){foreach(var s i
 /// is flattened at the same indent. A bare return yields 0.
 /// </summary>
 void EmitStatements(StringBuilder s,IReadOnlyList<BStatement> ss,int ind){foreach(var st in ss){switch(st){case DeclStatement:break;case AssignStatement a:s.AppendLine(new string(' ',ind*2)+$"b_{CName(a.Name)} = {EmitExpr(a.Value)};");break;case PrintStatement p:s.AppendLine(new string(' ',ind*2)+"rb_console_write_number((double)( "+EmitExpr(p.Value)+" ));");s.AppendLine(new string(' ',ind*2)+"rb_console_newline();");break;case IfStatement i:s.AppendLine(new string(' ',ind*2)+"if ("+EmitExpr(i.Condition)+") {");EmitStatements(s,i.Body,ind+1);s.AppendLine(new string(' ',ind*2)+"}");break;case WhileStatement w:s.AppendLine(new string(' ',ind*2)+"while ("+EmitExpr(w.Condition)+") {");EmitStatements(s,w.Body,ind+1);s.AppendLine(new string(' ',ind*2)+"}");break;case BlockStatement b:EmitStatements(s,b.Body,ind);break;case ReturnStatement r:s.AppendLine(new string(' ',ind*2)+"return "+EmitExpr(r.Value??new NumberExpression(0,r.Line,r.Column))+";");break;}}}
-public CEmitter(){}HashSet<string> _declaredNames=new(StringComparer.OrdinalIgnoreCase);
+HashSet<string> _declaredNames=new(StringComparer.OrdinalIgnoreCase);
 string EmitName(NameExpression name){
 // The lookup ignores case, matching how names were collected.
 if(!_declaredNames.Contains(name.Name)){throw new BSyntaxException("Use of undeclared variable '"+name.Name+"'",name.Line,name.Column);}
