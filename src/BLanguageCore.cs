@@ -44,10 +44,7 @@ public sealed class BLanguageCore : ILanguageCore
         ArgumentNullException.ThrowIfNull(source);
         try
         {
-            var parser = new Parser();
-            BProgram program = parser.Parse(source);
-            var emitter = new CEmitter();
-            return emitter.Emit(program);
+            return new CEmitter().Emit(new Parser().Parse(source));
         }
         catch (BLexException e)
         {
